@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Concurrent;
 using System.Reflection;
 
@@ -12,5 +13,23 @@ namespace PluginContract
         AssemblyStart = 3,		// An Assembly is about to start
         ProcessStart = 4,
         ProcessStop = 5,
+    }
+
+    /// <summary>
+    /// Sent by a plugin to the host service through its CallbackEvent.
+    /// </summary>
+    [Serializable]
+    public class PluginEventArgs : EventArgs
+    {
+        public PluginEventMessageType MessageType;
+        public string Message;
+        public PluginEventAction EventAction;
+
+        public PluginEventArgs(PluginEventMessageType MessageType, string Message, PluginEventAction EventAction = default(PluginEventAction))
+        {
+            this.MessageType = MessageType;
+            this.Message = Message;
+            this.EventAction = EventAction;
+        }
     }
 }

@@ -34,4 +34,24 @@ namespace PluginContract
         EventLog,
         Action
     }
+
+    /// <summary>
+    /// What a host service calls on a loaded plugin.
+    /// </summary>
+    public interface IPlugin
+    {
+        event EventHandler<PluginEventArgs> CallbackEvent;
+
+        string PluginID();
+        string GetName();
+        string GetVersion();
+        PluginStatus GetStatus();
+        void ProcessEnded();
+        bool TerminateRequestReceived();
+        bool Start();
+        bool Stop();
+        void LogError(string Message, EventLogEntryType LogType);
+        string RunProcess();
+        void Call_Die();
+    }
 }

@@ -25,7 +25,7 @@ namespace PLG_TestPlugin_001
                     counter.Stop();
                 }
                 PluginEventAction EAction = new PluginEventAction();
-                EAction.ActionToTake = PluginActionType.eTerminateThisPlugin;
+                EAction.ActionToTake = PluginActionType.Unload;
             }
         }
 
@@ -37,7 +37,7 @@ namespace PLG_TestPlugin_001
 
         public bool Start()
         {
-            DoCallback(new PluginEventArgs(PluginEventMessageType.eInformationMessage, "001 Started"));
+            DoCallback(new PluginEventArgs(PluginEventMessageType.Message, "001 Started"));
             RunProcess();
             return true;
         }
@@ -49,18 +49,18 @@ namespace PLG_TestPlugin_001
 
         public void OnCounterElapsed(object sender, System.EventArgs e)
         {
-            _Status = PluginStatus.ePluginLoaded;
-            DoCallback(new PluginEventArgs(PluginEventMessageType.eInformationMessage, "Counter elapsed from: " + this._pluginName));
+            _Status = PluginStatus.Processing;
+            DoCallback(new PluginEventArgs(PluginEventMessageType.Message, "Counter elapsed from: " + this._pluginName));
             if(_terminateRequestReceived == true)
                 {
                     counter.Stop();
-                    DoCallback(new PluginEventArgs(PluginEventMessageType.eInformationMessage, "Acting on terminate signal: " + this._pluginName));
-                    _Status = PluginStatus.ePluginStopped;
+                    DoCallback(new PluginEventArgs(PluginEventMessageType.Message, "Acting on terminate signal: " + this._pluginName));
+                    _Status = PluginStatus.Stopped;
                     Call_Die();
                 }
                 else
                 {
-                    _Status = PluginStatus.ePluginActive;
+                    _Status = PluginStatus.Running;
                 };
             
         }
@@ -68,21 +68,21 @@ namespace PLG_TestPlugin_001
         public void Call_Die()
 
         {
-            _Status = PluginStatus.ePluginStopped;
-            DoCallback(new PluginEventArgs(PluginEventMessageType.eInformationMessage, "Calling die, stopping process, sending UNLOAD...  from: " + this._pluginName));
+            _Status = PluginStatus.Stopped;
+            DoCallback(new PluginEventArgs(PluginEventMessageType.Message, "Calling die, stopping process, sending UNLOAD...  from: " + this._pluginName));
             PluginEventAction EAction = new PluginEventAction();
-            EAction.ActionToTake = PluginActionType.eTerminateThisPlugin;
-            DoCallback(new PluginEventArgs(PluginEventMessageType.eRequestProcessUnload, null, EAction));
+            EAction.ActionToTake = PluginActionType.Unload;
+            DoCallback(new PluginEventArgs(PluginEventMessageType.Action, null, EAction));
         }
      
 
 
         public bool Stop()
         {
-            if (_Status == PluginStatus.ePluginActive)
+            if (_Status == PluginStatus.Running)
             {
                 _terminateRequestReceived = true;
-                DoCallback(new PluginEventArgs(PluginEventMessageType.eInformationMessage, "Stop called but process is running from: " + this._pluginName));
+                DoCallback(new PluginEventArgs(PluginEventMessageType.Message, "Stop called but process is running from: " + this._pluginName));
             }
             else
             {
@@ -91,7 +91,7 @@ namespace PLG_TestPlugin_001
                     counter.Stop();
                 }
                 _terminateRequestReceived = true;
-                DoCallback(new PluginEventArgs(PluginEventMessageType.eInformationMessage, "Stop called from: " + this._pluginName));
+                DoCallback(new PluginEventArgs(PluginEventMessageType.Message, "Stop called from: " + this._pluginName));
                 Call_Die();
             }
             return true;
@@ -106,7 +106,7 @@ namespace PLG_TestPlugin_001
             // This test process runs a counter, with timers and so on. A good test process
             // because it runs for ever in a thread and the scheduler needs to know how to handle this
             // //////////////////////////////////////////////////////////////
-            _Status = PluginStatus.ePluginActive;
+            _Status = PluginStatus.Running;
             if (counter == null)
             {
                 counter = new System.Timers.Timer(this._timerInterval);

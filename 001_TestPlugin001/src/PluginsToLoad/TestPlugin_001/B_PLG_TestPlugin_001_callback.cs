@@ -2,7 +2,6 @@ using System;
 
 namespace PLG_TestPlugin_001
 {
-    [Serializable()]
     public partial class PLG_TestPlugin_001
     {
 
