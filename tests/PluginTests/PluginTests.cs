@@ -59,13 +59,14 @@ namespace PluginTests
         }
 
         [Fact]
-        public void ProcessEndedAfterTerminateRequestStopsTheCounter()
+        public void ProcessEndedAfterTerminateRequestStopsTheCounterAndAsksForUnload()
         {
             plugin.Start();
             plugin.Stop();
             plugin.ProcessEnded();
             Next();
             Next();
+            Assert.Equal(PluginActionType.Unload, Next().EventAction.ActionToTake);
             PluginEventArgs e;
             Assert.False(callbacks.TryTake(out e, TimeSpan.FromSeconds(3)));
         }

@@ -26,6 +26,7 @@ namespace PLG_TestPlugin_001
                 }
                 PluginEventAction EAction = new PluginEventAction();
                 EAction.ActionToTake = PluginActionType.Unload;
+                DoCallback(new PluginEventArgs(PluginEventMessageType.Action, null, EAction));
             }
         }
 
